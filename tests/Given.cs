@@ -19,4 +19,8 @@ public static class Given {
             Scene.Step(0.125F);
         }
     }
+
+    public static int Fighters() {
+        return GameObject.FindGameObjectsWithTag("fighter").Length;
+    }
 }
