@@ -57,10 +57,10 @@ namespace UnityEngine {
         }
 
         /// <summary>
-        /// The GameObject leaves the scene at the end of the frame.
+        /// The GameObject, or the Component's GameObject, leaves the scene at the end of the frame.
         /// </summary>
         public static void Destroy(Object o) {
-            Scene.leaving.Add((GameObject)o);
+            Scene.leaving.Add((o as GameObject) ?? ((Component)o).gameObject);
         }
     }
 
