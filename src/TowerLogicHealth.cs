@@ -149,7 +149,8 @@ public class TowerLogicHealth : MonoBehaviour {
     public void FixedUpdate() {
         if (((bool)(UnityEngine.Object)this.GameLogic && !(this.GameLogic.gameOver))) {
             // Health of zero or below destroys the tower. numTowers is decremented once here, just
-            // before the object is destroyed.
+            // before the object is destroyed; disabling the script keeps the frame's further
+            // physics steps from repeating this before the object is gone.
             if ((!(this._health > 0))) {
                 this.GameLogic.numTowers = ((int)(this.GameLogic.numTowers - 1));
                 Transform scorch = (Transform)UnityEngine.Object.Instantiate(this.myScorch, this.transform.position, Quaternion.identity);
@@ -165,6 +166,7 @@ public class TowerLogicHealth : MonoBehaviour {
                 scorch.parent = this.myScorchParent;
                 UnityEngine.Object.Instantiate(this.myBigExplosion, this.transform.position, Quaternion.identity);
                 UnityEngine.Object.Destroy(this.gameObject);
+                this.enabled = false;
             }
             else {
                 if ((((UnityEngine.Object)((UnityEngine.Component)this).transform) == ((UnityEngine.Object)this.GameLogic.mySelectedItem))) {
@@ -173,11 +175,11 @@ public class TowerLogicHealth : MonoBehaviour {
                 else {
                     this.mySelection.active = false;
                 }
-                // Screen position is only recalculated after the camera zoom changes from the
-                // level's starting size. levelZoom itself is never updated, so once zoomed,
-                // recalculation happens every step.
+                // Screen position is only recalculated when the rounded camera zoom differs from
+                // levelZoom, which then takes the new zoom.
                 if (!((UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize) == ((float)this.levelZoom)))) {
                     this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(((UnityEngine.Component)this).transform.position);
+                    this.levelZoom = ((int)UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize));
                 }
                 // Toggles the radius ring only on a change in selection state, avoiding repeated
                 // writes to active.
@@ -285,8 +287,9 @@ public class TowerLogicHealth : MonoBehaviour {
         for (int i = 0; i < hits.Length; i++) {
             GameObject hitObject = hits[i].gameObject;
             object tower = null;
-            // Checks the three tower types in a fixed order and uses the first one found. Dynamic
-            // property access lets one loop handle all three types.
+            // Checks the three tower types in a fixed order and uses the first one found; a hit
+            // with none of them is skipped. Dynamic property access lets one loop handle all three
+            // types.
             if (Boo.Lang.Runtime.RuntimeServices.ToBool(hitObject.GetComponent("TowerLogic"))) {
                 tower = hitObject.GetComponent("TowerLogic");
             }
@@ -299,6 +302,9 @@ public class TowerLogicHealth : MonoBehaviour {
                         tower = hitObject.GetComponent("TowerLogicHealth");
                     }
                 }
+            }
+            if (tower == null) {
+                continue;
             }
             object health = Boo.Lang.Runtime.RuntimeServices.GetProperty(tower, "_health");
             object startHealth = Boo.Lang.Runtime.RuntimeServices.GetProperty(tower, "_starthealth");

@@ -132,6 +132,7 @@ public class TowerLogicRadar : MonoBehaviour {
                 scorch.parent = this.myScorchParent;
                 UnityEngine.Object.Instantiate(this.myBigExplosion, this.transform.position, Quaternion.identity);
                 UnityEngine.Object.Destroy(this.gameObject);
+                this.enabled = false;
             }
             else {
                 if ((((UnityEngine.Object)((UnityEngine.Component)this).transform) == ((UnityEngine.Object)this.GameLogic.mySelectedItem))) {
@@ -145,6 +146,7 @@ public class TowerLogicRadar : MonoBehaviour {
                 this.shootCounter = (this.shootCounter + UnityEngine.Time.deltaTime);
                 if (!((UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize) == ((float)this.levelZoom)))) {
                     this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(((UnityEngine.Component)this).transform.position);
+                    this.levelZoom = ((int)UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize));
                 }
                 if (((bool)(UnityEngine.Object)this._myTurret)) {
                     // Spins the turret at 25 degrees per second, purely for display.

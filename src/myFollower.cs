@@ -35,11 +35,10 @@ public class myFollower : MonoBehaviour {
             position.y = 0.8F;
             this.transform.position = position;
             this.transform.LookAt(this.target);
-            Quaternion rotation = this.transform.rotation;
-            // Zeroes the x part of the quaternion to drop pitch, keeping the follower level while
-            // it faces the target.
-            rotation.x = 0F;
-            this.transform.rotation = rotation;
+            Vector3 angles = this.transform.rotation.eulerAngles;
+            // Zeroes the pitch angle, keeping the follower level while it faces the target.
+            angles.x = 0F;
+            this.transform.rotation = Quaternion.Euler(angles);
         }
         else {
             // A null or destroyed target counts as one escape, and since the object is destroyed

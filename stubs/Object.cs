@@ -145,7 +145,16 @@ namespace UnityEngine {
 
     [Serializable]
     public class MonoBehaviour : Component {
+        /// <summary>
+        /// A disabled behaviour gets no more messages from the frame step.
+        /// </summary>
+        public bool enabled;
+
         internal bool started;
+
+        public MonoBehaviour() {
+            this.enabled = true;
+        }
 
         public void StartCoroutine_Auto(IEnumerator routine) {
             Scene.StartCoroutine(this, routine);

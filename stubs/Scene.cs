@@ -28,12 +28,12 @@ namespace UnityEngine {
         }
 
         /// <summary>
-        /// Start on each active behaviour not yet started, then FixedUpdate, Update and OnGUI, then
-        /// the coroutines whose wait has run out; destroyed objects leave at the end. Objects made
-        /// during a frame start in the next one.
+        /// Start on each active behaviour not yet started, then FixedUpdate once for each of the
+        /// frame's fixedSteps physics steps, Update and OnGUI, then the coroutines whose wait has run
+        /// out; destroyed objects leave at the end. Objects made during a frame start in the next one.
         /// </summary>
-        public static void Step(float deltaTime) {
-            Time.deltaTime = deltaTime;
+        public static void Step(float deltaTime, int fixedSteps = 1) {
+            Time.deltaTime = deltaTime / fixedSteps;
             Scene.time = Scene.time + deltaTime;
             GUI.drawn.Clear();
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -41,12 +41,18 @@ namespace UnityEngine {
                 behaviours.AddRange(o.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
             }
             foreach (MonoBehaviour behaviour in behaviours) {
-                if (!behaviour.started && behaviour.gameObject.active) {
+                if (!behaviour.started && behaviour.enabled && behaviour.gameObject.active) {
                     behaviour.started = true;
                     Scene.Send(behaviour, "Start");
                 }
             }
-            foreach (string message in new string[] {"FixedUpdate", "Update", "OnGUI"}) {
+            for (int step = 0; step < fixedSteps; step++) {
+                foreach (MonoBehaviour behaviour in behaviours) {
+                    Scene.Send(behaviour, "FixedUpdate");
+                }
+            }
+            Time.deltaTime = deltaTime;
+            foreach (string message in new string[] {"Update", "OnGUI"}) {
                 foreach (MonoBehaviour behaviour in behaviours) {
                     Scene.Send(behaviour, message);
                 }
@@ -74,7 +80,7 @@ namespace UnityEngine {
 
         private static void Send(MonoBehaviour behaviour, string message) {
             MethodInfo method = behaviour.GetType().GetMethod(message, Type.EmptyTypes);
-            if (behaviour.started && behaviour.gameObject.active && method != null) {
+            if (behaviour.started && behaviour.enabled && behaviour.gameObject.active && method != null) {
                 method.Invoke(behaviour, null);
             }
         }

@@ -10,6 +10,8 @@ public class JobTests {
         GameLogic gameLogic = Given.NewScene();
         TowerLogicHealth repair = Program.RepairTower(new Vector3(0F, 0F, 0F));
         repair._startrate = 1F;
+        repair.targetMask = -1;
+        new GameObject("Ground").AddComponent<Collider>();
         TowerLogicRadar radar = Program.RadarTower(new Vector3(3F, 0F, 0F));
         Given.Run(1);
         radar.ApplyDamage(10);
@@ -109,6 +111,12 @@ public class JobTests {
         Assert.Equal(332F, GUI.drawn[1].position.x, 3);
         Assert.Equal(312F, GUI.drawn[1].position.y, 3);
         Assert.Equal(0.8F, GUI.drawn[1].color.a, 3);
+        Camera.main.orthographicSize = 10F;
+        Given.Run(1);
+        Camera.main.orthographicSize = 5F;
+        Given.Run(1);
+        Assert.Equal(512F, GUI.drawn[0].position.x, 3);
+        Assert.Equal(332F, GUI.drawn[1].position.x, 3);
     }
 
     [Fact]
@@ -215,7 +223,7 @@ public class JobTests {
         Assert.Equal(40, gameLogic.money);
         Assert.Equal(10, gameLogic.spent);
         Assert.True(repair);
-        Given.Run(1);
+        Scene.Step(0.125F, 2);
         Assert.False(repair);
         Assert.False(radar);
         Assert.Equal(0, gameLogic.numTowers);
