@@ -41,7 +41,7 @@ namespace UnityEngine {
                 behaviours.AddRange(o.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
             }
             foreach (MonoBehaviour behaviour in behaviours) {
-                if (!behaviour.started && behaviour.enabled && behaviour.gameObject.active) {
+                if (!behaviour.started && behaviour.gameObject.active) {
                     behaviour.started = true;
                     Scene.Send(behaviour, "Start");
                 }
