@@ -21,7 +21,7 @@ public class HealthLogic : MonoBehaviour {
 
     public void Update() {
         float step = (this.speed * Time.deltaTime);
-        if ((bool)(UnityEngine.Object)this.myTarget && ((this.myTarget.position - this.transform.position).magnitude > step)) {
+        if ((bool)this.myTarget && (this.myTarget.position - this.transform.position).magnitude > step) {
             Vector3 gap = (this.myTarget.position - this.transform.position);
             this.transform.position = (this.transform.position + (gap * (step / gap.magnitude)));
         }

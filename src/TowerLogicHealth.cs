@@ -119,8 +119,8 @@ public class TowerLogicHealth : MonoBehaviour {
             // The radius ring is scaled by radius / 5.9, so a radius of 5 gives a scale of about
             // 0.85. addRadius uses the same divisor to keep the ring matching the heal range.
             this.radius_object.localScale = new Vector3((this._radius / 5.9F),(this._radius / 5.9F),(this._radius / 5.9F));
-            ((UnityEngine.Component)this.radius_object).gameObject.active = false;
-            this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(((UnityEngine.Component)this).transform.position);
+            this.radius_object.gameObject.active = false;
+            this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(this.transform.position);
             // Maps health to a bar image index from -1 to 9: full health gives round(10) - 1 = 9,
             // and half health gives 4.
             this.myHealthValue = ((int)((UnityEngine.Mathf.Round(((float)this._health) / ((float)this._starthealth) * 10F) - 1F)));
@@ -140,14 +140,13 @@ public class TowerLogicHealth : MonoBehaviour {
         // Screen y runs upward while GUI y runs downward, hence Screen.height minus y. The 16x4
         // bar sits 12 pixels below the tower.
         Rect barRect = new Rect((this.myScreenPos.x - 8), ((Screen.height - this.myScreenPos.y) + 12F), 16F, 4F);
-        Texture2D[] images = this.myHealthImages;
         // NormalizeArrayIndex lets a negative index count from the end, so an index of -1 picks
         // the last image.
-        GUI.DrawTexture(barRect, images[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(images, this.myHealthValue)]);
+        GUI.DrawTexture(barRect, this.myHealthImages[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(this.myHealthImages, this.myHealthValue)]);
     }
 
     public void FixedUpdate() {
-        if (((bool)(UnityEngine.Object)this.GameLogic && !(this.GameLogic.gameOver))) {
+        if ((bool)this.GameLogic && !this.GameLogic.gameOver) {
             // Health of zero or below destroys the tower. numTowers is decremented once here, just
             // before the object is destroyed; disabling the script keeps the frame's further
             // physics steps from repeating this before the object is gone.
@@ -169,7 +168,7 @@ public class TowerLogicHealth : MonoBehaviour {
                 this.enabled = false;
             }
             else {
-                if ((((UnityEngine.Object)((UnityEngine.Component)this).transform) == ((UnityEngine.Object)this.GameLogic.mySelectedItem))) {
+                if (this.transform == this.GameLogic.mySelectedItem) {
                     this.mySelection.active = true;
                 }
                 else {
@@ -177,18 +176,18 @@ public class TowerLogicHealth : MonoBehaviour {
                 }
                 // Screen position is only recalculated when the rounded camera zoom differs from
                 // levelZoom, which then takes the new zoom.
-                if (!((UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize) == ((float)this.levelZoom)))) {
-                    this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(((UnityEngine.Component)this).transform.position);
+                if (UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize) != this.levelZoom) {
+                    this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(this.transform.position);
                     this.levelZoom = ((int)UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize));
                 }
                 // Toggles the radius ring only on a change in selection state, avoiding repeated
                 // writes to active.
-                if ((((UnityEngine.Object)((UnityEngine.Component)this).transform) == ((UnityEngine.Object)this.GameLogic.mySelectedItem) && !(((UnityEngine.Component)this.radius_object).gameObject.active))) {
-                    ((UnityEngine.Component)this.radius_object).gameObject.active = true;
+                if (this.transform == this.GameLogic.mySelectedItem && !this.radius_object.gameObject.active) {
+                    this.radius_object.gameObject.active = true;
                 }
                 else {
-                    if ((((UnityEngine.Object)((UnityEngine.Component)this).transform) != ((UnityEngine.Object)this.GameLogic.mySelectedItem) && ((UnityEngine.Component)this.radius_object).gameObject.active)) {
-                        ((UnityEngine.Component)this.radius_object).gameObject.active = false;
+                    if (this.transform != this.GameLogic.mySelectedItem && this.radius_object.gameObject.active) {
+                        this.radius_object.gameObject.active = false;
                     }
                 }
             }

@@ -87,7 +87,7 @@ public class TowerLogicRadar : MonoBehaviour {
             this.levelZoom = ((int)UnityEngine.Camera.main.orthographicSize);
             this._rate = this._startrate;
             this._health = this._starthealth;
-            this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(((UnityEngine.Component)this).transform.position);
+            this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(this.transform.position);
             this.myHealthValue = ((int)((UnityEngine.Mathf.Round(((float)this._health) / ((float)this._starthealth) * 10F) - 1F)));
             this.mySelection.active = false;
         }
@@ -99,8 +99,7 @@ public class TowerLogicRadar : MonoBehaviour {
         guiColor.a = alpha;
         GUI.color = guiColor;
         Rect barRect = new Rect((this.myScreenPos.x - 8), ((Screen.height - this.myScreenPos.y) + 12F), 16F, 4F);
-        Texture2D[] images = this.myHealthImages;
-        GUI.DrawTexture(barRect, images[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(images, this.myHealthValue)]);
+        GUI.DrawTexture(barRect, this.myHealthImages[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(this.myHealthImages, this.myHealthValue)]);
     }
 
     /// <summary>
@@ -118,7 +117,7 @@ public class TowerLogicRadar : MonoBehaviour {
     }
 
     public void FixedUpdate() {
-        if ((bool)(UnityEngine.Object)this.GameLogic && !this.GameLogic.gameOver) {
+        if ((bool)this.GameLogic && !this.GameLogic.gameOver) {
             if ((!(this._health > 0))) {
                 this.GameLogic.numTowers = ((int)(this.GameLogic.numTowers - 1));
                 Transform scorch = (Transform)UnityEngine.Object.Instantiate(this.myScorch, this.transform.position, Quaternion.identity);
@@ -135,7 +134,7 @@ public class TowerLogicRadar : MonoBehaviour {
                 this.enabled = false;
             }
             else {
-                if ((((UnityEngine.Object)((UnityEngine.Component)this).transform) == ((UnityEngine.Object)this.GameLogic.mySelectedItem))) {
+                if (this.transform == this.GameLogic.mySelectedItem) {
                     this.mySelection.active = true;
                 }
                 else {
@@ -144,13 +143,13 @@ public class TowerLogicRadar : MonoBehaviour {
                 // The counter advances before canShoot, so the wave fires in the same step the
                 // counter reaches _rate.
                 this.shootCounter = (this.shootCounter + UnityEngine.Time.deltaTime);
-                if (!((UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize) == ((float)this.levelZoom)))) {
-                    this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(((UnityEngine.Component)this).transform.position);
+                if (UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize) != this.levelZoom) {
+                    this.myScreenPos = UnityEngine.Camera.main.WorldToScreenPoint(this.transform.position);
                     this.levelZoom = ((int)UnityEngine.Mathf.Round(UnityEngine.Camera.main.orthographicSize));
                 }
-                if (((bool)(UnityEngine.Object)this._myTurret)) {
+                if ((bool)this._myTurret) {
                     // Spins the turret at 25 degrees per second, purely for display.
-                    this._myTurret.transform.Rotate((UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * ((float)25)));
+                    this._myTurret.transform.Rotate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * 25F);
                 }
                 if (this.canShoot()) {
                     StartCoroutine_Auto(this.launchFighter());

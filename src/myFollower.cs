@@ -19,7 +19,7 @@ public class myFollower : MonoBehaviour {
     }
 
     public void Update() {
-        if ((bool)(UnityEngine.Object)this.target) {
+        if ((bool)this.target) {
             // Lerping by deltaTime * 2 closes a fixed share of the gap each frame, so movement
             // slows as the follower gets closer.
             float newX = Mathf.Lerp(this.transform.position.x, this.target.position.x, (Time.deltaTime * 2));
