@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The start. It does the host's part: it builds a small scene from the game's classes, runs five
+/// The example. It does the host's part: it builds a small scene from the game's classes, runs five
 /// seconds of frames through the stand-in for Unity and prints what the classes did. The tests
 /// build their scenes from the same parts.
 /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test builds its scene anew from the start's parts and runs frames of 0.125 s.
+/// Each test builds its scene anew from the example's parts and runs frames of 0.125 s.
 /// </summary>
 public static class Given {
     public static GameLogic NewScene() {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on: whom a heal reaches, when a wave is launched, the game being
+/// The rules that the scripts rest on: whom a heal reaches, when a wave is launched, the game being
 /// over, sound effects, and a scene without "_GameLogic".
 /// </summary>
 public class RuleTests {

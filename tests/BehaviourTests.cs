@@ -2,9 +2,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game's scripts, through the real classes in a scene run frame by frame.
+/// One test for each thing that the game's scripts do, through the real classes in a scene run
+/// frame by frame.
 /// </summary>
-public class JobTests {
+public class BehaviourTests {
     [Fact]
     public void RepairTowerHealsADamagedTowerInRangeByFourAPassUpToFullHealth() {
         GameLogic gameLogic = Given.NewScene();
