@@ -29,8 +29,9 @@ namespace UnityEngine {
 
         /// <summary>
         /// Start on each active behaviour not yet started, then FixedUpdate once for each of the
-        /// frame's fixedSteps physics steps, Update and OnGUI, then the coroutines whose wait has run
-        /// out; destroyed objects leave at the end. Objects made during a frame start in the next one.
+        /// frame's fixedSteps physics steps, Update and OnGUI, then the coroutines whose wait has
+        /// run out; destroyed objects leave at the end. Objects made during a frame start in the
+        /// next one.
         /// </summary>
         public static void Step(float deltaTime, int fixedSteps = 1) {
             Time.deltaTime = deltaTime / fixedSteps;
